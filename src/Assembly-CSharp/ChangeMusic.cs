@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChangeMusic : MonoBehaviour
+{
+	public AudioClip sceneMusic;
+
+	private void Start()
+	{
+		MusicPlayer.ChangeMusic(this.sceneMusic);
+	}
+}

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -36,7 +35,7 @@ public class LevelComplete : MonoBehaviour
 				this.soundPlaying = false;
 			}
 			ShowOptions showOptions = new ShowOptions();
-			showOptions.resultCallback = new Action<ShowResult>(this.HandleSResult);
+			showOptions.resultCallback = this.HandleSResult;
 			Advertisement.Show("video", showOptions);
 		}
 	}
@@ -67,7 +66,7 @@ public class LevelComplete : MonoBehaviour
 				this.soundPlaying = false;
 			}
 			ShowOptions showOptions = new ShowOptions();
-			showOptions.resultCallback = new Action<ShowResult>(this.HandleShowResult);
+			showOptions.resultCallback = this.HandleShowResult;
 			Advertisement.Show("rewardedVideo", showOptions);
 		}
 	}
